@@ -1,0 +1,8 @@
+namespace ElleLia.VF.Items.Inventory.Equipment.Logic
+{
+    public enum EquipmentShortcutMode
+    {
+        EQUIP,
+        ASSIGN
+    }
+}

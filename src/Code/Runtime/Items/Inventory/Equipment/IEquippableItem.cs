@@ -1,0 +1,15 @@
+using ElleLia.Core.Statistics.Data;
+using ElleLia.VF.Items.Data;
+using ElleLia.VF.Items.Inventory.Equipment.Data;
+using UnityEngine;
+
+namespace ElleLia.VF.Items.Inventory.Equipment.Data
+{
+    public interface IEquippableItem
+    {
+        Item Item { get; }
+        Sprite Icon { get; }
+        EquippableItemData EquippableData { get; }
+        StatModifiersReference[] StatModifiers { get; }
+    }
+}
