@@ -2,7 +2,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
 {
     public enum EquipmentShortcutMode
     {
-        EQUIP,
+        USE,
         ASSIGN
     }
 }

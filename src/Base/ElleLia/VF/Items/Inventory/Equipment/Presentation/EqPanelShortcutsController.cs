@@ -48,7 +48,7 @@
           {
               base.DeactivationLogic();
               
-              _playerEquipment.SetShortcutMode(EquipmentShortcutMode.EQUIP);
+              _playerEquipment.SetShortcutMode(EquipmentShortcutMode.USE);
               foreach (var shortcutsSlot in _shortcutsSlots)
               {
                   shortcutsSlot.ResetHighlight();

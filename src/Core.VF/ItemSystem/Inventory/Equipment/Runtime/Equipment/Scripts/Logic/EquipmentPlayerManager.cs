@@ -103,7 +103,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
             _animatorObjectManager.Animator.Rebind();
             _animatorObjectManager.Animator.Update(0f);
 
-            var equipTransform = p_slot.EqItem.EquippableData.GetTransform(_container.Gender);
+            var equipTransform = p_slot.EqItem.EquippableData.GetTransform(_container.Gender, _container.IsPlayer);
             p_slot.GO.transform.localPosition = equipTransform.LocalPosition;
             p_slot.GO.transform.localEulerAngles = equipTransform.LocalRotation;
             p_slot.GO.transform.localScale = equipTransform.LocalScale;

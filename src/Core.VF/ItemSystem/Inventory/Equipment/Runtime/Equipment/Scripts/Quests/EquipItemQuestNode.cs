@@ -5,6 +5,7 @@ using ElleLia.VF.Items.Data;
 using ElleLia.Core.Quests.Data;
 using ElleLia.Core.Quests.Logic;
 using ElleLia.VF.Items.Inventory.Equipment.Logic;
+using ElleLia.VF.Items.Inventory.Equipment.Data;
 using UnityEngine;
 
 namespace ElleLia.VF.Items.Inventory.Equipment.Quests.Logic

@@ -1,0 +1,8 @@
+namespace ElleLia.Core.Input.Logic
+{
+    public enum InputLayout
+    {
+        UI,
+        EQUIPMENT_SHORTCUT
+    }
+}

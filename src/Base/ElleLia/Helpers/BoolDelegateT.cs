@@ -1,0 +1,4 @@
+namespace ElleLia.Helpers
+{
+    public delegate bool BoolDelegate<in T>(T p_value);
+}

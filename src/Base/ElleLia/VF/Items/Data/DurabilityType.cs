@@ -1,0 +1,7 @@
+namespace ElleLia.VF.Items.Data
+{
+    public enum DurabilityType
+    {
+        Indestructible
+    }
+}

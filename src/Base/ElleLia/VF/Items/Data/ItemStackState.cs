@@ -1,0 +1,8 @@
+namespace ElleLia.VF.Items.Data
+{
+    public enum ItemStackState
+    {
+        Default,
+        Equipped
+    }
+}

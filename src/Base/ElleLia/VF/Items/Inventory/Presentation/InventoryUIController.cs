@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ElleLia.Core.UI.Logic;
+using ElleLia.VF.Items.Data;
+using ElleLia.VF.Items.Inventory.Logic;
+using ElleLia.VF.Items.Presentation;
+using ElleLia.VF.Presentation;
+using TMPro;
+using Object = UnityEngine.Object;
+
+namespace ElleLia.VF.Items.Inventory.Presentation
+{
+    public class InventoryUIController : PanelController
+    {
+        private readonly IInventoryObjectManager _inventory;
+        private TextMeshProUGUI _itemInfo;
+
+        public Dictionary<Guid, ItemSlot> SlotsLookup { get; } = new Dictionary<Guid, ItemSlot>();
+        public DragAndDropController DragAndDropController { get; } = new DragAndDropController();
+        public ItemSlot SelectedSlot { get; private set; }
+
+        public event Action<ItemSlot> OnSlotAdded;
+
+        public InventoryUIController(ref PanelControllerBaseData p_baseData) : base(ref p_baseData)
+        {
+            _inventory = SceneContainer.Project.Player.GetElement<IInventoryObjectManager>(true);
+        }
+
+        public override void OnStart()
+        {
+            _itemInfo = PanelReferences.PanelElements[2].GetReference<TextMeshProUGUI>("Item_Info");
+            foreach (ItemStack stack in _inventory.ItemStacksLookup.Values.SelectMany(x => x.Values).ToArray())
+                AddSlot(stack);
+
+            _inventory.OnAddStack += AddSlot;
+            _inventory.OnRemoveStack += RemoveSlot;
+        }
+
+        public override void PreActivationLogic()
+        {
+            UpdateAllStacksVisibility();
+        }
+
+        public void SetItemInfo(ItemStack p_stack)
+        {
+            _itemInfo.SetText($"{p_stack.Item.Name} ({p_stack.Item.GetDurabilityPercentage()}%)");
+        }
+
+        public void UpdateAllStacksVisibility()
+        {
+            foreach (Guid guid in SlotsLookup.Keys)
+                UpdateStackVisibility(guid);
+        }
+
+        public void UpdateStackVisibility(Guid p_guid)
+        {
+            ItemSlot slot = SlotsLookup[p_guid];
+            slot.gameObject.SetActive(slot.ItemStack.State != ItemStackState.Equipped);
+        }
+
+        private void AddSlot(ItemStack p_stack)
+        {
+            InventorySlot slot = PanelReferences.PanelElements[1].AddRuntimeElement().GetComponent<InventorySlot>();
+            slot.name = p_stack.Item.Name;
+            slot.Initialize(p_stack, DragAndDropController);
+            slot.OnSelect += x => SelectedSlot = x;
+            slot.OnDeselect += x => SelectedSlot = null;
+            SlotsLookup[p_stack.Item.GUID] = slot;
+            UpdateStackVisibility(p_stack.Item.GUID);
+            OnSlotAdded?.Invoke(slot);
+        }
+
+        private void RemoveSlot(ItemStack p_stack)
+        {
+            ItemSlot slot = SlotsLookup[p_stack.Item.GUID];
+            SlotsLookup.Remove(p_stack.Item.GUID);
+            if (SelectedSlot == slot)
+                SelectedSlot = null;
+
+            Object.Destroy(slot.gameObject);
+        }
+    }
+}
