@@ -15,10 +15,11 @@ namespace ElleLia.VF.Items.Inventory.Presentation
     {
         private readonly IInventoryObjectManager _inventory;
         private TextMeshProUGUI _itemInfo;
+        private ItemSlot _hoveredSlot;
 
         public Dictionary<Guid, ItemSlot> SlotsLookup { get; } = new Dictionary<Guid, ItemSlot>();
         public DragAndDropController DragAndDropController { get; } = new DragAndDropController();
-        public ItemSlot SelectedSlot { get; private set; }
+        public ItemSlot SelectedSlot => _hoveredSlot ?? DragAndDropController.Draggable as ItemSlot;
 
         public event Action<ItemSlot> OnSlotAdded;
 
@@ -57,6 +58,8 @@ namespace ElleLia.VF.Items.Inventory.Presentation
         {
             ItemSlot slot = SlotsLookup[p_guid];
             slot.gameObject.SetActive(slot.ItemStack.State != ItemStackState.Equipped);
+            if (!slot.gameObject.activeSelf && _hoveredSlot == slot)
+                _hoveredSlot = null;
         }
 
         private void AddSlot(ItemStack p_stack)
@@ -64,8 +67,8 @@ namespace ElleLia.VF.Items.Inventory.Presentation
             InventorySlot slot = PanelReferences.PanelElements[1].AddRuntimeElement().GetComponent<InventorySlot>();
             slot.name = p_stack.Item.Name;
             slot.Initialize(p_stack, DragAndDropController);
-            slot.OnSelect += x => SelectedSlot = x;
-            slot.OnDeselect += x => SelectedSlot = null;
+            slot.OnSelect += x => _hoveredSlot = x;
+            slot.OnDeselect += x => _hoveredSlot = null;
             SlotsLookup[p_stack.Item.GUID] = slot;
             UpdateStackVisibility(p_stack.Item.GUID);
             OnSlotAdded?.Invoke(slot);
@@ -75,8 +78,8 @@ namespace ElleLia.VF.Items.Inventory.Presentation
         {
             ItemSlot slot = SlotsLookup[p_stack.Item.GUID];
             SlotsLookup.Remove(p_stack.Item.GUID);
-            if (SelectedSlot == slot)
-                SelectedSlot = null;
+            if (_hoveredSlot == slot)
+                _hoveredSlot = null;
 
             Object.Destroy(slot.gameObject);
         }

@@ -224,9 +224,12 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
         public bool UnEquipWithAnimation(Item p_item)
         {
             var slot = GetSlotForItem(p_item).Copy();
-            if(!UnEquip(p_item, true, false))
-                return false;
             _slotOnAnimation.Add(slot);
+            if(!UnEquip(p_item, true, false))
+            {
+                _slotOnAnimation.Remove(slot);
+                return false;
+            }
             
             if (CanPlayAnimation(p_item, false))
             {
