@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using ElleLia.VF.Items.Data;
 using ElleLia.VF.Items.Inventory.Equipment.Data;
@@ -48,7 +49,14 @@ namespace ElleLia.Example
 
                 Console.WriteLine($"> {line}");
                 string[] words = line.Split(' ', 2);
-                Run(words[0], words.Length > 1 ? words[1] : "");
+                try
+                {
+                    Run(words[0], words.Length > 1 ? words[1] : "");
+                }
+                catch (Exception e) when (e is FormatException or KeyNotFoundException or InvalidCastException)
+                {
+                    Console.WriteLine($"  cannot do that: {e.Message}");
+                }
                 PrintState();
             }
         }
@@ -90,10 +98,7 @@ namespace ElleLia.Example
                     break;
                 case "open":
                 case "close":
-                    PanelController panel = _world.Ui.GetPanel<PanelController>(p_argument);
-                    panel?.ShowHidePanel(p_event == "open");
-                    if (panel == null)
-                        Console.WriteLine($"  unknown panel {p_argument}");
+                    _world.Ui.GetPanel<PanelController>(p_argument).ShowHidePanel(p_event == "open");
                     break;
                 case "save":
                     _world.Saves.Save();

@@ -73,8 +73,6 @@ namespace Zenject
             return new ConcreteIdBinderGeneric<TContract>(b);
         }
 
-        public T Resolve<T>() => (T)Resolve(typeof(T));
-
         internal object Resolve(Type type)
         {
             if (type == typeof(DiContainer))
