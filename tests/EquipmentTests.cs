@@ -260,7 +260,10 @@ namespace ElleLia.Tests
             Assert.Same(Stack("Axe"), Player.GetHandSlot().ItemStack);
             Key("1");
             Assert.False(Player.GetHandSlot().HasItem);
+            Key("1");
             Player.ToggleShortcuts(false);
+            Key("1");
+            Assert.True(Player.GetHandSlot().HasItem);
         }
     }
 }
