@@ -1,4 +1,3 @@
-using System.Linq;
 using ElleLia.Core.Architecture.Data;
 using UnityEngine;
 
@@ -12,21 +11,6 @@ namespace ElleLia.Core.Architecture.Logic
         public ProjectContainer(params ScriptableObject[] p_databases)
         {
             Databases = new ProjectDatabases(p_databases);
-        }
-    }
-
-    public class ProjectDatabases
-    {
-        private readonly ScriptableObject[] _databases;
-
-        public ProjectDatabases(ScriptableObject[] p_databases)
-        {
-            _databases = p_databases;
-        }
-
-        public T[] GetDatabasesOfType<T>() where T : ScriptableObject
-        {
-            return _databases.OfType<T>().ToArray();
         }
     }
 }
