@@ -6,6 +6,7 @@ using ElleLia.VF.Items.Inventory.Equipment.Data;
 using ElleLia.VF.Items.Inventory.Equipment.Logic;
 using ElleLia.VF.Items.Inventory.Equipment.Presentation;
 using ElleLia.VF.Items.Inventory.Presentation;
+using ElleLia.Core.Statistics.Logic;
 using ElleLia.Core.UI.Logic;
 using TMPro;
 using UnityEngine;
@@ -188,8 +189,9 @@ namespace ElleLia.Example
                               $"bar alpha {_world.ShortcutsBar.alpha:0.00}, entries " +
                               string.Join(" ", _world.ShortcutsBar.GetComponentsInChildren<EquipmentShortcutHUD>().Select(x =>
                                   $"{x.ShortcutName.text}:{Icon(x.ItemIcon)}{(x.HighlightedFrame.gameObject.activeSelf ? "*" : "")}")));
-            Console.WriteLine($"  Stats: Armor {_world.Player.GetElement<ElleLia.Core.Statistics.Logic.IStatisticsObjectManager>().GetStatistic(_world.Armor.ElementID).Value}, " +
-                              $"Strength {_world.Player.GetElement<ElleLia.Core.Statistics.Logic.IStatisticsObjectManager>().GetStatistic(_world.Strength.ElementID).Value}; " +
+            IStatisticsObjectManager statistics = _world.Player.GetElement<IStatisticsObjectManager>();
+            Console.WriteLine($"  Stats: Armor {statistics.GetStatistic(_world.Armor.ElementID).Value}, " +
+                              $"Strength {statistics.GetStatistic(_world.Strength.ElementID).Value}; " +
                               $"Quest: {_world.Quest.GetObjectiveText()}");
             GameObject equipment = GameObject.Find("Equipment");
             if (equipment != null)
