@@ -13,7 +13,7 @@ namespace ElleLia.Core.Architecture.Logic
             _container.AddElement(this);
         }
 
-        public virtual void InitializeElement() { }
-        public virtual void DisposeElement() { }
+        void ILogicManager<T>.InitializeElement() { }
+        void ILogicManager<T>.DisposeElement() { }
     }
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace ElleLia.Core.UI.Logic
 {
-    public class UiSceneManager : LogicManager<ISceneContainer>, IUiSceneManager
+    public class UiSceneManager : LogicManager<ISceneContainer>, IUiSceneManager, ILogicManager<ISceneContainer>
     {
         private readonly Transform _canvas;
         private readonly PanelControllerSchemeSO[] _schemes;
@@ -18,7 +18,7 @@ namespace ElleLia.Core.UI.Logic
             _schemes = p_schemes;
         }
 
-        public override void InitializeElement()
+        public void InitializeElement()
         {
             PanelReferences[] views = _canvas.GetComponentsInChildren<PanelReferences>();
             List<PanelControllerBaseData> panelsData = new List<PanelControllerBaseData>();
