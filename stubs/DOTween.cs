@@ -5,34 +5,22 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public delegate T DOGetter<out T>();
-
-    public delegate void DOSetter<in T>(T pNewValue);
-
-    public delegate void TweenCallback();
-
     public enum Ease
     {
-        Unset,
         Linear,
-        InQuad,
         OutQuad,
-        InQuart,
-        OutQuart
+        InQuart
     }
 
     public abstract class Tween
     {
         public float duration;
-        public float elapsed;
         public Ease ease = Ease.OutQuad;
-        public TweenCallback onComplete;
-        public TweenCallback onKill;
+        public Action onComplete;
+        public Action onKill;
         public bool killed;
 
         internal abstract bool Advance(float dt, out float leftover);
-
-        internal abstract void Finish();
 
         internal virtual void KillInner()
         {
@@ -43,9 +31,7 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InQuad: return t * t;
                 case Ease.InQuart: return t * t * t * t;
-                case Ease.OutQuart: return 1f - (1f - t) * (1f - t) * (1f - t) * (1f - t);
                 default: return 1f - (1f - t) * (1f - t);
             }
         }
@@ -53,14 +39,14 @@ namespace DG.Tweening
 
     public class Tweener : Tween
     {
-        private readonly DOGetter<float> _getter;
-        private readonly DOSetter<float> _setter;
+        private readonly Func<float> _getter;
+        private readonly Action<float> _setter;
         private readonly float _endValue;
         private float _startValue;
         private bool _started;
-        internal bool snapping;
+        private float _elapsed;
 
-        internal Tweener(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        internal Tweener(Func<float> getter, Action<float> setter, float endValue, float duration)
         {
             _getter = getter;
             _setter = setter;
@@ -75,26 +61,17 @@ namespace DG.Tweening
                 _startValue = _getter();
                 _started = true;
             }
-            elapsed += dt;
-            leftover = Math.Max(0f, elapsed - duration);
-            if (elapsed >= duration)
+            _elapsed += dt;
+            leftover = Math.Max(0f, _elapsed - duration);
+            if (_elapsed >= duration)
             {
-                elapsed = duration;
-                Set(_endValue);
+                _elapsed = duration;
+                _setter(_endValue);
                 return true;
             }
-            Set(_startValue + (_endValue - _startValue) * Evaluate(ease, elapsed / duration));
+            _setter(_startValue + (_endValue - _startValue) * Evaluate(ease, _elapsed / duration));
             return false;
         }
-
-        internal override void Finish()
-        {
-            elapsed = duration;
-            _started = true;
-            Set(_endValue);
-        }
-
-        private void Set(float value) => _setter(snapping ? MathF.Round(value) : value);
     }
 
     public class Sequence : Tween
@@ -104,7 +81,6 @@ namespace DG.Tweening
 
         internal override bool Advance(float dt, out float leftover)
         {
-            elapsed += dt;
             while (_index < tweens.Count)
             {
                 var t = tweens[_index];
@@ -118,16 +94,6 @@ namespace DG.Tweening
             }
             leftover = dt;
             return true;
-        }
-
-        internal override void Finish()
-        {
-            while (_index < tweens.Count)
-            {
-                var t = tweens[_index++];
-                t.Finish();
-                t.onComplete?.Invoke();
-            }
         }
 
         internal override void KillInner()
@@ -155,7 +121,7 @@ namespace DG.Tweening
             return s;
         }
 
-        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
         {
             var t = new Tweener(getter, setter, endValue, duration);
             active.Add(t);
@@ -179,7 +145,7 @@ namespace DG.Tweening
         }
     }
 
-    public static class TweenSettingsExtensions
+    public static class TweenCalls
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
@@ -187,13 +153,13 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
+        public static T OnComplete<T>(this T t, Action action) where T : Tween
         {
             t.onComplete = action;
             return t;
         }
 
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween
+        public static T OnKill<T>(this T t, Action action) where T : Tween
         {
             t.onKill = action;
             return t;
@@ -206,10 +172,7 @@ namespace DG.Tweening
             s.duration += t.duration;
             return s;
         }
-    }
 
-    public static class TweenExtensions
-    {
         public static T Play<T>(this T t) where T : Tween
         {
             if (!t.killed && !DOTween.active.Contains(t))
@@ -219,36 +182,26 @@ namespace DG.Tweening
             return t;
         }
 
-        public static void Kill(this Tween t, bool complete = false)
+        public static void Kill(this Tween t)
         {
             if (t.killed)
             {
                 return;
-            }
-            if (complete)
-            {
-                t.Finish();
-                t.onComplete?.Invoke();
             }
             DOTween.active.Remove(t);
             t.killed = true;
             t.KillInner();
             t.onKill?.Invoke();
         }
-    }
 
-    public static class ShortcutExtensions
-    {
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
-            var t = DOTween.To(() => target.localPosition.y, y =>
+            return DOTween.To(() => target.localPosition.y, y =>
             {
                 var p = target.localPosition;
                 p.y = y;
                 target.localPosition = p;
             }, endValue, duration);
-            t.snapping = snapping;
-            return t;
         }
     }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace Zenject
 {
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Parameter)]
+    [AttributeUsage(AttributeTargets.Field)]
     public class InjectAttribute : Attribute
     {
     }
@@ -23,37 +23,37 @@ namespace Zenject
         public object[] args = new object[0];
     }
 
-    public class ConcreteIdBinderGeneric<TContract>
+    public class BindingBuilder<TContract>
     {
         private readonly Binding _binding;
 
-        internal ConcreteIdBinderGeneric(Binding binding) => _binding = binding;
+        internal BindingBuilder(Binding binding) => _binding = binding;
 
-        public ConcreteIdBinderGeneric<TContract> To<TConcrete>() where TConcrete : TContract
+        public BindingBuilder<TContract> To<TConcrete>() where TConcrete : TContract
         {
             _binding.concrete = typeof(TConcrete);
             return this;
         }
 
-        public ConcreteIdBinderGeneric<TContract> AsSingle()
+        public BindingBuilder<TContract> AsSingle()
         {
             _binding.single = true;
             return this;
         }
 
-        public ConcreteIdBinderGeneric<TContract> WithArguments(params object[] args)
+        public BindingBuilder<TContract> WithArguments(params object[] args)
         {
             _binding.args = args;
             return this;
         }
 
-        public ConcreteIdBinderGeneric<TContract> NonLazy()
+        public BindingBuilder<TContract> NonLazy()
         {
             _binding.nonLazy = true;
             return this;
         }
 
-        public ConcreteIdBinderGeneric<TContract> FromInstance(TContract instance)
+        public BindingBuilder<TContract> FromInstance(TContract instance)
         {
             _binding.instance = instance;
             _binding.hasInstance = true;
@@ -66,11 +66,11 @@ namespace Zenject
         private const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         private readonly List<Binding> _bindings = new List<Binding>();
 
-        public ConcreteIdBinderGeneric<TContract> Bind<TContract>()
+        public BindingBuilder<TContract> Bind<TContract>()
         {
             var b = new Binding { contract = typeof(TContract), concrete = typeof(TContract) };
             _bindings.Add(b);
-            return new ConcreteIdBinderGeneric<TContract>(b);
+            return new BindingBuilder<TContract>(b);
         }
 
         internal object Resolve(Type type)
@@ -166,7 +166,7 @@ namespace Zenject
 
 namespace ModestTree
 {
-    public static class LinqExtensions
+    public static class ListSearch
     {
         public static int IndexOf<T>(this IList<T> list, T item)
         {

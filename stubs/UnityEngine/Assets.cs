@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine (Unity engine core): asset types ScriptableObject, Sprite, Material, AnimationClip.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class ScriptableObject : Object
@@ -14,11 +12,9 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
-
-        public void SetFloat(string name, float value) => _floats[name] = value;
-
-        public float GetFloat(string name) => _floats.TryGetValue(name, out var v) ? v : 0f;
+        public void SetFloat(string name, float value)
+        {
+        }
     }
 
     public class AnimationClip : Object

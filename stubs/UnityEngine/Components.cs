@@ -19,15 +19,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => go.GetComponent<T>();
 
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
-
-        public bool TryGetComponent<T>(out T component) => go.TryGetComponent(out component);
-
-        public bool CompareTag(string tag) => go.CompareTag(tag);
     }
 
     public class MonoBehaviour : Component
@@ -55,8 +47,6 @@ namespace UnityEngine
             _parent = parent;
             parent?.children.Add(this);
         }
-
-        public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
 

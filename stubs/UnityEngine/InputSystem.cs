@@ -11,12 +11,9 @@ namespace UnityEngine.InputSystem
 
         public InputAction(string name = null, string binding = null)
         {
-            this.name = name;
             _binding = binding;
             all.Add(this);
         }
-
-        public string name { get; }
 
         public bool enabled { get; private set; }
 
@@ -24,7 +21,6 @@ namespace UnityEngine.InputSystem
 
         public struct CallbackContext
         {
-            public InputAction action;
         }
 
         public void Enable() => enabled = true;
@@ -49,7 +45,7 @@ namespace UnityEngine.InputSystem
                 if (a.enabled && a._binding == bindingPath)
                 {
                     fired = true;
-                    a.performed?.Invoke(new CallbackContext { action = a });
+                    a.performed?.Invoke(new CallbackContext());
                 }
             }
             return fired;
@@ -58,13 +54,9 @@ namespace UnityEngine.InputSystem
 
     public struct InputBinding
     {
-        [Flags]
         public enum DisplayStringOptions
         {
-            DontUseShortDisplayNames = 1 << 0,
-            DontOmitDevice = 1 << 1,
-            DontIncludeInteractions = 1 << 2,
-            IgnoreBindingOverrides = 1 << 3
+            DontIncludeInteractions
         }
     }
 }

@@ -35,52 +35,35 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public static implicit operator bool(Object obj) => !(obj is null) && !obj.destroyed;
-
         public static void Destroy(Object obj)
         {
             if (obj is null || obj.destroyed)
             {
                 return;
             }
-            if (obj is GameObject go)
+            var go = (GameObject)obj;
+            var all = new List<GameObject>();
+            Collect(go.transform, all);
+            foreach (var g in all)
             {
-                var all = new List<GameObject>();
-                Collect(go.transform, all);
-                foreach (var g in all)
+                foreach (var c in g.components.ToArray())
                 {
-                    foreach (var c in g.components.ToArray())
+                    if (c is MonoBehaviour)
                     {
-                        if (c is MonoBehaviour)
-                        {
-                            CallOnDestroy(c);
-                        }
+                        CallOnDestroy(c);
                     }
                 }
-                foreach (var g in all)
-                {
-                    foreach (var c in g.components)
-                    {
-                        c.destroyed = true;
-                    }
-                    g.destroyed = true;
-                    GameObject.all.Remove(g);
-                }
-                go.transform.SetParent(null, true);
             }
-            else if (obj is Component comp)
+            foreach (var g in all)
             {
-                comp.gameObject.components.Remove(comp);
-                if (comp is MonoBehaviour)
+                foreach (var c in g.components)
                 {
-                    CallOnDestroy(comp);
+                    c.destroyed = true;
                 }
-                comp.destroyed = true;
+                g.destroyed = true;
+                GameObject.all.Remove(g);
             }
-            else
-            {
-                obj.destroyed = true;
-            }
+            go.transform.SetParent(null, true);
         }
 
         private static void Collect(Transform t, List<GameObject> list)
@@ -109,7 +92,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            var rootGo = original is Component oc ? oc.gameObject : original as GameObject;
+            var rootGo = original as GameObject;
             var copies = new List<Component>();
             var clone = CloneTree(rootGo, map, copies);
             clone.name = rootGo.name + "(Clone)";

@@ -8,8 +8,6 @@ namespace UnityEngine
         public static void Log(object message) => Console.Out.WriteLine(message);
 
         public static void LogError(object message) => Console.Out.WriteLine("ERROR: " + message);
-
-        public static void LogWarning(object message) => Console.Out.WriteLine("WARNING: " + message);
     }
 
     public static class Time
@@ -23,9 +21,7 @@ namespace UnityEngine.Rendering
     public enum ShadowCastingMode
     {
         Off,
-        On,
-        TwoSided,
-        ShadowsOnly
+        On
     }
 }
 
