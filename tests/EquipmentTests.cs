@@ -6,6 +6,7 @@ using ElleLia.Example;
 using ElleLia.VF.Items.Data;
 using ElleLia.VF.Items.Inventory.Equipment.Data;
 using ElleLia.VF.Items.Inventory.Equipment.Logic;
+using ElleLia.VF.Items.Inventory.Logic;
 using UnityEngine;
 using UnityEngine.Rendering;
 using Xunit;
@@ -42,6 +43,17 @@ namespace ElleLia.Tests
             Assert.Equal(0.1f, equipped.GO.transform.localPosition.y);
             Assert.Equal(ShadowCastingMode.Off, equipped.GO.GetComponent<Renderer>().shadowCastingMode);
             Assert.False(equipped.GO.GetComponent<Collider>().enabled);
+
+            EquippableItemCategorySO clothes = _world.Categories.Elements[4];
+            clothes.SpawnPrefabRestriction = SlotType.NPC;
+            Assert.True(Player.Equip(Stack("Iron Armor")));
+            Assert.Null(Player.GetSlotByDefinition(_world.Body).GO);
+            clothes.SpawnPrefabRestriction = SlotType.PLAYER;
+            clothes.IgnorePrefab = true;
+            Assert.True(Player.Equip(stack));
+            Assert.Null(Player.GetSlotByDefinition(_world.Body).GO);
+            Assert.True(Player.ForceEquipToSlot(Stack("Iron Armor"), clothes, Player.GetSlotByDefinition(_world.Body)));
+            Assert.Null(Player.GetSlotByDefinition(_world.Body).GO);
         }
 
         [Fact]
@@ -159,9 +171,11 @@ namespace ElleLia.Tests
 
             _world.Inventory.RemoveStack(axe);
             _world.Inventory.RemoveStack(Stack("Leather Armor"));
+            _world.Npc.GetElement<InventoryObjectManager>().RemoveStack(_world.NpcEquipment.GetSlotByDefinition(_world.Body).ItemStack);
             Wait(0.6f);
 
             Assert.All(Player.Slots, x => Assert.False(x.HasItem));
+            Assert.False(_world.NpcEquipment.GetSlotByDefinition(_world.Body).HasItem);
             Assert.Null(Player.Shortcuts[0].ItemStack);
             Assert.Same(axe, deselected);
             Assert.False(_world.Inventory.HasItem(axe.Item));

@@ -116,7 +116,7 @@ namespace ElleLia.Tests
             Assert.Null(Player.Shortcuts[2].ItemStack);
             Assert.Same(Stack("Axe"), Player.Shortcuts[3].ItemStack);
             Assert.Null(Player.Shortcuts[4].ItemStack);
-            Assert.False(Player.IsEquipped(Stack("Bow")));
+            Assert.False(Player.IsEquipped(Stack("Pickaxe")));
         }
 
         [Fact]
