@@ -49,6 +49,7 @@ namespace ElleLia.Tests
             Assert.Equal(p_expected, modifier.GetModifier(scheme), 4);
             Assert.Equal(1.27951, modifier.GetModifier(Stack("Leather Armor").Item), 4);
             Assert.Equal(1, modifier.GetModifier(Stack("Apple").Item));
+            Assert.Equal(1, new StatisticToValue().GetModifier(0));
         }
 
         [Fact]

@@ -52,6 +52,8 @@ namespace ElleLia.Tests
             Assert.False(View("EQ_SecondHand").GetComponent<EquipmentUiSlotRef>().HoverHighlight.activeSelf);
             Assert.Equal(EquipmentShortcutMode.USE, Player.CurrentShortcutsMode);
             Assert.Equal(new[] { true, false }, previews);
+            Pointer(View("Axe"), ExecuteEvents.pointerClickHandler);
+            Assert.False(Player.GetHandSlot().HasItem);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using ElleLia.Core.Animator.Data;
 using ElleLia.Core.Architecture.Data;
 using ElleLia.VF.Items.Data;
@@ -21,6 +22,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Data
         public bool CanPlayDeselectAnimation;
         public override string ElementName => name.Replace("_", " ").Replace("SO", " ");
 
+        [Serializable]
         public class CustomAnimationData
         {
             public AnimationDataSO Animation;

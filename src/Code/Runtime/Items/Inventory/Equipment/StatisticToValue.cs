@@ -17,7 +17,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Data
         public float GetModifier(float p_statValue)
         {
             float statMultiplier = Mathf.Pow(p_statValue * _valuePerPoint, _power);
-            return (p_statValue + statMultiplier) / p_statValue;
+            return p_statValue == 0 ? 1 : (p_statValue + statMultiplier) / p_statValue;
         }
         
         private float GetModifiedValue(float p_statValue, float p_itemValue)

@@ -75,6 +75,8 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Presentation
 			_inventoryUIController.OnSlotAdded -= SetupInventorySlot;
 			_sceneEqManager.SwitchPlayerPreivew(false);
 			_eqShortcutsSubpanel.ShowHidePanel(false);
+			foreach (ItemSlot slot in _inventoryUIController.SlotsLookup.Values)
+				slot.OnLeftClick -= InventorySlotClickHandler;
 			
 			foreach (EquipmentUiSlotController ctrl in _slotControllers)
 			{
