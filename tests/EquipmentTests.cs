@@ -242,6 +242,12 @@ namespace ElleLia.Tests
             Wait(0.6f);
             Assert.False(Player.GetHandSlot().GO.activeSelf);
             Assert.Equal(new[] { false, true, false }, toggles);
+
+            Player.UnEquip(Stack("Axe"));
+            Player.ToggleToolsInHands(true, true);
+            Player.ToggleToolsInHands(false, true);
+            Assert.False(Player.GetSecondHandSlot().GO.activeSelf);
+            Assert.Equal(new[] { false, true, false, true, false }, toggles);
         }
 
         [Fact]

@@ -73,6 +73,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
         }
         public void DisposeElement()
         {
+            _inventoryManager.OnRemoveStack -= ItemStackRemovedHandler;
             OnDispose();
         }
         protected virtual void OnInitialize() { }
@@ -149,7 +150,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
             if (p_slot.ItemStack != null)
             {
                 Debug.Log($"[{Container.GameObject.name}] Replace item in equipped slot {p_slot.Definition.name}");
-                if (!UnEquipSlot(p_slot.Definition, true))
+                if (!UnEquipSlot(p_slot.Definition, true, true))
                     return false;
 
                 OnSwitched?.Invoke();
@@ -187,7 +188,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
         {
             if (OnCanEquip != null && !OnCanEquip.InvokeAllMembers(BoolDelegateOperation.AND, p_item))
             {
-                Debug.Log($"[{Container.GameObject.name}] Equip item {p_item.Name} [{p_item.ID} has been blocked!");
+                Debug.Log($"[{Container.GameObject.name}] Equip item {p_item?.Name} [{p_item?.ID} has been blocked!");
                 return false;
             }
 
@@ -476,7 +477,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
         {
             EquipmentSlot slot = _slots.FirstOrDefault(slot => slot.ItemStack == p_itemStack);
             if (slot != null)
-                UnEquip(p_itemStack);
+                UnEquip(p_itemStack, true, true);
         }
 
         #region Save / Load

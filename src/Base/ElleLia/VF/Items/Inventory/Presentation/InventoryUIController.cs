@@ -80,6 +80,8 @@ namespace ElleLia.VF.Items.Inventory.Presentation
             SlotsLookup.Remove(p_stack.Item.GUID);
             if (_hoveredSlot == slot)
                 _hoveredSlot = null;
+            if (DragAndDropController.Draggable == slot)
+                DragAndDropController.Draggable = null;
 
             Object.Destroy(slot.gameObject);
         }

@@ -19,6 +19,6 @@
           void ToggleToolsInHands(bool p_show, bool p_withAnimation);
           bool EquipWithAnimation(ItemStack p_stack, bool p_overrideSet = true);
           bool UnEquipWithAnimation(ItemStack p_stack);
-          bool UnEquipWithAnimation(Item p_item);
+          bool UnEquipWithAnimation(Item p_item, bool p_ignoreDelegate = false);
       }
   }

@@ -133,6 +133,7 @@
               }
               else
               {
+                  p_shortcutSlot.Frame.gameObject.SetActive(true);
                   p_shortcutSlot.HighlightedFrame.gameObject.SetActive(false);
                   p_shortcutSlot.ItemIcon.gameObject.SetActive(false);
               }

@@ -132,6 +132,10 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
                     {
                         _animatorObjectManager.EnterSet(mainSlot.ItemStack.Item.ItemCategory.ItemAnimationSet);
                     }
+                    else
+                    {
+                        _animatorObjectManager.ExitSet(mainSlot.ItemStack.Item.ItemCategory.ItemAnimationSet);
+                    }
                 }
                 mainSlot.GO?.SetActive(p_show);
                 sideSlot.GO?.SetActive(p_show);
@@ -166,6 +170,12 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
                         }
                     });
                     _animatorObjectManager.ExitSet(mainSlot.ItemStack.Item.ItemCategory.ItemAnimationSet);
+                }
+                else
+                {
+                    sideSlot.GO?.SetActive(false);
+                    quiverSlot.GO?.SetActive(false);
+                    OnToggledItemsInHands?.Invoke(false);
                 }
             }
         }
@@ -221,11 +231,11 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
             return UnEquipWithAnimation(p_itemStack.Item);
         }
                 
-        public bool UnEquipWithAnimation(Item p_item)
+        public bool UnEquipWithAnimation(Item p_item, bool p_ignoreDelegate = false)
         {
             var slot = GetSlotForItem(p_item).Copy();
             _slotOnAnimation.Add(slot);
-            if(!UnEquip(p_item, true, false))
+            if(!UnEquip(p_item, true, p_ignoreDelegate))
             {
                 _slotOnAnimation.Remove(slot);
                 return false;
@@ -252,7 +262,6 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
                 return;
             OnDeselectAnimEnd?.Invoke(p_slot.ItemStack);
             _slotOnAnimation.Remove(p_slot);
-            RemoveAnimationSet(p_slot);
             GameObject.Destroy(p_slot.GO);
         }
         #endregion
@@ -407,9 +416,9 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
             foreach (var slot in Slots.Where((EquipmentSlot slot) => slot.ItemStack == p_itemStack))
             {
                 if (slot == _mainHandSlot)
-                    UnEquipWithAnimation(p_itemStack);
+                    UnEquipWithAnimation(p_itemStack.Item, true);
                 else
-                    UnEquip(p_itemStack);
+                    UnEquip(p_itemStack, true, true);
             }
 
 
