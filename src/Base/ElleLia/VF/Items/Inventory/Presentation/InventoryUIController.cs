@@ -80,8 +80,7 @@ namespace ElleLia.VF.Items.Inventory.Presentation
             SlotsLookup.Remove(p_stack.Item.GUID);
             if (_hoveredSlot == slot)
                 _hoveredSlot = null;
-            if (DragAndDropController.Draggable == slot)
-                DragAndDropController.Draggable = null;
+            ((InventorySlot)slot).ResetDrag();
 
             Object.Destroy(slot.gameObject);
         }
