@@ -18,17 +18,17 @@ namespace ElleLia.VF.Items.Presentation
 
         public event Action<ItemSlot> OnDeselect;
 
-        public void OnPointerClick(PointerEventData a)
+        public void OnPointerClick(PointerEventData p_eventData)
         {
             OnLeftClick?.Invoke(this);
         }
 
-        public void OnPointerEnter(PointerEventData a)
+        public void OnPointerEnter(PointerEventData p_eventData)
         {
             OnSelect?.Invoke(this);
         }
 
-        public void OnPointerExit(PointerEventData a)
+        public void OnPointerExit(PointerEventData p_eventData)
         {
             OnDeselect?.Invoke(this);
         }

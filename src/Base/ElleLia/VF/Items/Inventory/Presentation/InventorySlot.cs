@@ -17,12 +17,12 @@ namespace ElleLia.VF.Items.Inventory.Presentation
             _dragAndDrop = p_dragAndDrop;
         }
 
-        public void OnBeginDrag(PointerEventData a)
+        public void OnBeginDrag(PointerEventData p_eventData)
         {
             _dragAndDrop.Draggable = this;
         }
 
-        public void OnEndDrag(PointerEventData a)
+        public void OnEndDrag(PointerEventData p_eventData)
         {
             ResetDrag();
         }

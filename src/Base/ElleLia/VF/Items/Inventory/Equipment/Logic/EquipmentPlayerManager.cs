@@ -96,9 +96,9 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
             if (p_slot.GO == null)
                 return;
 
-            var _targetBone = GetBoneTransformByDefinition(p_slot.OriginalBone);
+            var targetBone = GetBoneTransformByDefinition(p_slot.OriginalBone);
             p_slot.CurrentBone = p_slot.OriginalBone;
-            p_slot.GO.transform.SetParent(_targetBone, true);
+            p_slot.GO.transform.SetParent(targetBone, true);
 
             _animatorObjectManager.Animator.Rebind();
             _animatorObjectManager.Animator.Update(0f);
@@ -481,15 +481,15 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
         #region SAVE
         protected override Guid[] SaveShortcuts(ISaveRegisterController p_register)
         {
-            List<Guid> _registers = new List<Guid>();
+            List<Guid> registers = new List<Guid>();
             foreach (var shortcut in _shortcuts)
             {
                 var shortcutID = p_register.CreateRuntimeRegister("a5aa8bba-9452-4fb6-822a-2d4b0da3276b");
-                _registers.Add(shortcutID);
+                registers.Add(shortcutID);
                 var currentShortcut = shortcut;
                 p_register.SubscribeRuntimeRegisterSaveCallback(shortcutID, (x) => SaveShortcut(x, currentShortcut));
             }
-            return _registers.ToArray();
+            return registers.ToArray();
         }
 
         private void SaveShortcut(ISaveRegisterController p_register, EquipmentShortcut p_shortcut)

@@ -16,7 +16,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
             this.Config = p_config;
         }
 
-        internal void SwitchPlayerPreivew(bool p_mode)
+        internal void SwitchPlayerPreview(bool p_mode)
         {
             OnSwitchPlayerPreviewActivity?.Invoke(p_mode);
         }

@@ -12,9 +12,9 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
             Destroy(_targetTransform.gameObject);
         }
 
-        internal void Dispatch(Transform p_transfrom)
+        internal void Dispatch(Transform p_transform)
         {
-            _targetTransform.transform.parent = p_transfrom;
+            _targetTransform.transform.parent = p_transform;
         }
 
     }

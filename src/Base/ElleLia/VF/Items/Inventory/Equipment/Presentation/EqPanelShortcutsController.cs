@@ -80,13 +80,13 @@
               }
           }
           
-          private void ShortcutDropHandler(ShortcutSlot p_shortcut)
+          private void ShortcutDropHandler(ShortcutSlot p_shortcutSlot)
           {
               if(_inventoryUIController.DragAndDropController.Draggable is InventorySlot invSlot
                  && invSlot.ItemStack != null
                  && invSlot.ItemStack.Item != null)
               {
-                  _playerEquipment.AssignShortcut(p_shortcut.Shortcut);
+                  _playerEquipment.AssignShortcut(p_shortcutSlot.Shortcut);
                   invSlot.ResetDrag();
                   _inventoryUIController.UpdateAllStacksVisibility();
               }

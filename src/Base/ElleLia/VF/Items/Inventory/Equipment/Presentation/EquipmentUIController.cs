@@ -44,13 +44,13 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Presentation
 					continue;
 				}
 
-				EquipmentUiSlotController temp = new EquipmentUiSlotController(uiRef, slot, _inputSceneManager.UiInputLayout);
-				temp.OnLeftClick += EqSlotClickHandler;
-				temp.OnSelect += EqSlotSelectionHandler;
-				temp.OnDeselect += EqSlotDeselectionHandler;
-				temp.OnDropItem += OnDropHandler;
+				EquipmentUiSlotController slotController = new EquipmentUiSlotController(uiRef, slot, _inputSceneManager.UiInputLayout);
+				slotController.OnLeftClick += EqSlotClickHandler;
+				slotController.OnSelect += EqSlotSelectionHandler;
+				slotController.OnDeselect += EqSlotDeselectionHandler;
+				slotController.OnDropItem += OnDropHandler;
 				
-				_slotControllers.Add(temp);
+				_slotControllers.Add(slotController);
 			}
 		}
 
@@ -65,7 +65,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Presentation
 		public override void PreActivationLogic()
 		{
 			_inventoryUIController.OnSlotAdded += SetupInventorySlot;
-			_sceneEqManager.SwitchPlayerPreivew(true);
+			_sceneEqManager.SwitchPlayerPreview(true);
 			_eqShortcutsSubpanel.ShowHidePanel(true);
 			SetSlots(); 
 		}
@@ -73,7 +73,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Presentation
 		public override void DeactivationLogic()
 		{
 			_inventoryUIController.OnSlotAdded -= SetupInventorySlot;
-			_sceneEqManager.SwitchPlayerPreivew(false);
+			_sceneEqManager.SwitchPlayerPreview(false);
 			_eqShortcutsSubpanel.ShowHidePanel(false);
 			foreach (ItemSlot slot in _inventoryUIController.SlotsLookup.Values)
 				slot.OnLeftClick -= InventorySlotClickHandler;

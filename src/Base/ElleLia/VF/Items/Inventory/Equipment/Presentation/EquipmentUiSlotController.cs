@@ -48,7 +48,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Presentation
             SlotItemChangedHandler(null);
         }
 
-        private void SlotItemChangedHandler(EquipmentSlot a)
+        private void SlotItemChangedHandler(EquipmentSlot p_slot)
         {
             var color = _ref.Frame.color;
             var iconColor = _ref.Icon.color;

@@ -46,22 +46,22 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Presentation
 
         public TextMeshProUGUI Amount => _amount;
 
-        public void OnDrop(PointerEventData a)
+        public void OnDrop(PointerEventData p_eventData)
         {
             OnDropItem?.Invoke();
         }
 
-        public void OnPointerEnter(PointerEventData a)
+        public void OnPointerEnter(PointerEventData p_eventData)
         {
             OnSelect?.Invoke();
         }
 
-        public void OnPointerExit(PointerEventData a)
+        public void OnPointerExit(PointerEventData p_eventData)
         {
             OnDeselect?.Invoke();
         }
 
-        public void OnPointerClick(PointerEventData a)
+        public void OnPointerClick(PointerEventData p_eventData)
         {
             OnClick?.Invoke();
         }

@@ -70,7 +70,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Presentation
             }
         }
 
-        public void OnPointerClick(PointerEventData a)
+        public void OnPointerClick(PointerEventData p_eventData)
         {
             _slotClickSFX?.Post(_currentCamera.gameObject);
 
@@ -97,7 +97,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Presentation
             ResetHighlight();
         }
 
-        public void OnDrop(PointerEventData eventData)
+        public void OnDrop(PointerEventData p_eventData)
         {
             OnDropEvent?.Invoke(this);
         }
