@@ -434,8 +434,6 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
                 return null;
             }
 
-            EquipmentSlot slot = null;
-
             EquippableItemCategorySO itemCategory = _categoriesDatabase.GetCategoryByItem(p_item);
             if (itemCategory == null)
             {
@@ -443,7 +441,7 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
                 return null;
             }
 
-            slot = GetSlotByCategory(itemCategory);
+            EquipmentSlot slot = GetSlotByCategory(itemCategory);
             if (slot == null)
             {
                 Debug.LogError($"[{Container.GameObject.name}] Failed to find slot for category \"{itemCategory.ElementName}\"");
@@ -499,11 +497,10 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
                     Guid runtimeUID = p_register.CreateRuntimeRegister(_sceneManager.Config.EqStackSaveRegister);
                     uidList.Add(runtimeUID);
 
-                    EquipmentSlot currentSlot = slot;
                     p_register.SubscribeRuntimeRegisterSaveCallback(runtimeUID, (p_entry) =>
                     {
-                        p_entry.SetValue(0, currentSlot.ItemStack.Item.ID);
-                        p_entry.SetValue(1, currentSlot.ItemStack.Item.GUID);
+                        p_entry.SetValue(0, slot.ItemStack.Item.ID);
+                        p_entry.SetValue(1, slot.ItemStack.Item.GUID);
                     });
                 }
             }

@@ -484,10 +484,9 @@ namespace ElleLia.VF.Items.Inventory.Equipment.Logic
             List<Guid> registers = new List<Guid>();
             foreach (var shortcut in _shortcuts)
             {
-                var shortcutID = p_register.CreateRuntimeRegister("a5aa8bba-9452-4fb6-822a-2d4b0da3276b");
+                var shortcutID = p_register.CreateRuntimeRegister(EquipmentSlot.SAVE_REGISTER_ID);
                 registers.Add(shortcutID);
-                var currentShortcut = shortcut;
-                p_register.SubscribeRuntimeRegisterSaveCallback(shortcutID, (x) => SaveShortcut(x, currentShortcut));
+                p_register.SubscribeRuntimeRegisterSaveCallback(shortcutID, (x) => SaveShortcut(x, shortcut));
             }
             return registers.ToArray();
         }

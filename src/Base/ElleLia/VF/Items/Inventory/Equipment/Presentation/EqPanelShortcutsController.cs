@@ -33,7 +33,7 @@
           public override void OnStart()
           {
               IUiSceneManager uiSceneManager = SceneContainer.GetElement<IUiSceneManager>(true);
-              _inventoryUIController = uiSceneManager.GetPanel<InventoryUIController>((_inventoryUIScheme).PanelName);
+              _inventoryUIController = uiSceneManager.GetPanel<InventoryUIController>(_inventoryUIScheme.PanelName);
               _equipmentUIController = uiSceneManager.GetPanel<EquipmentUIController>(_equipmentUIScheme.PanelName);
           }
   
